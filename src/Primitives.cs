@@ -2138,8 +2138,8 @@ namespace SOLRABEX.Core
 			mesh.uv        = uv;
 			mesh.triangles = triang;
 			
-			SOLRABEXPrimitiveHelper.CalculateTangents (mesh);
 			mesh.RecalculateNormals();
+			SOLRABEXPrimitiveHelper.CalculateTangents (mesh);
 			mesh.Optimize ();
 			
 			return mesh;

@@ -6,7 +6,7 @@ namespace SOLRABEX.Core {
     /// on this object.
     /// </summary>
     [RequireComponent(typeof(MeshFilter), typeof(MeshRenderer))]
-    public class SOLRABEXStairs : MonoBehaviour {
+    public class SOLRABEXStairs : MonoBehaviour, IPrimitive {
         public float stepwidth = 5;
         public float stepheight = 1;
         public float stepdepth = 2;
