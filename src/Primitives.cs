@@ -224,13 +224,11 @@ namespace SOLRABEX.Core
 						for (float x = 0; x < data[d].segX + 1; x++) 
 						{
 							if (d == 0)
- 								p[count] = matrix.MultiplyPoint (new Vector3(x * localSizeX - width / 2, y * localSizeY, data[d].zPos[j]));
+ 								p[count] = matrix.MultiplyPoint (new Vector3(x * localSizeX - width / 2, y * localSizeY, data[d].zPos[j]) + shift);
 							else if (d == 1)
-								p[count] = matrix.MultiplyPoint (new Vector3(x * localSizeX - width / 2, data[d].zPos[j], y * localSizeY - depth / 2));
+								p[count] = matrix.MultiplyPoint (new Vector3(x * localSizeX - width / 2, data[d].zPos[j], y * localSizeY - depth / 2) + shift);
 							else
-								p[count] = matrix.MultiplyPoint (new Vector3(data[d].zPos[j], y * localSizeY, x * localSizeX - depth / 2));
-
-							p [count] += shift;
+								p[count] = matrix.MultiplyPoint (new Vector3(data[d].zPos[j], y * localSizeY, x * localSizeX - depth / 2) + shift);
 
 							uvs[count++] = new Vector2(x * xSegSz, y * ySegSz);
 							
@@ -820,7 +818,7 @@ namespace SOLRABEX.Core
 
 			width          = Mathf.Clamp(width,0.0f,100.0f);
 			height         = Mathf.Clamp(height,0.0f,100.0f);
-			width          = Mathf.Clamp(width,0.0f,100.0f);
+			depth          = Mathf.Clamp(depth,0.0f,100.0f);
 			
 			widthSegments  = Mathf.Clamp(widthSegments,1,100);
 			heightSegments = Mathf.Clamp(heightSegments,1,100);
@@ -1510,14 +1508,13 @@ namespace SOLRABEX.Core
 				triangle[count + 10] = vertex + 5;
 				triangle[count + 11] = vertex + 4;
 				
-				// The face normal comes from the cross product of two copied edges. It is left
-				// unnormalized, at the length of that cross product.
-				n[vertex + 0] = Vector3.Cross(v[vertex + 1] - v[vertex], v[vertex + 2] -  v[vertex]);
+				// The face normal is the normalised cross product of two copied edges.
+				n[vertex + 0] = Vector3.Cross(v[vertex + 1] - v[vertex], v[vertex + 2] -  v[vertex]).normalized;
 				n[vertex + 1] = n[vertex + 0];
 				n[vertex + 2] = n[vertex + 0];
 				n[vertex + 3] = n[vertex + 0];
 				
-				n[vertex + 4] = Vector3.Cross(v[vertex + 5] - v[vertex + 4], v[vertex + 6] -  v[vertex + 4]);
+				n[vertex + 4] = Vector3.Cross(v[vertex + 5] - v[vertex + 4], v[vertex + 6] -  v[vertex + 4]).normalized;
 				n[vertex + 5] = n[vertex + 4];
 				n[vertex + 6] = n[vertex + 4];
 				n[vertex + 7] = n[vertex + 4];
