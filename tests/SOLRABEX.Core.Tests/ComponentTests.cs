@@ -223,7 +223,7 @@ namespace SOLRABEX.Core.Tests
 
             Counts(mesh, 24 * 11, 12 * 11);
             // Each step turns 10 degrees about Y: the tenth step's inner front corner has turned 90.
-            Near(new Vector3(0, 0, 0), mesh.vertices[0] - new Vector3(5, 0, 0));
+            Near(new Vector3(5, 0, 0), mesh.vertices[0]);
             Near(new Vector3(0, 9, -5), mesh.vertices[9 * 24]);
             Assert.Equal(10, mesh.vertices.Max(p => p.y), 1e-3);
         }
