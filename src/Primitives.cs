@@ -1711,8 +1711,8 @@ namespace SOLRABEX.Core
 			
 			// hemisphere 1 keeps the whole sphere and 0 keeps nothing. lrange is the cosine
 			// threshold below which rows are cut off. Example: 0.5 gives lrange = 0, which keeps
-			// the upper half.
-			float lrange     = -1f + hemisphere * 2;
+			// the lower half.
+			float lrange     = 1f - hemisphere * 2;
 			
 			float angleH      = 1.0f/(semiHeight - 1);
 			float angleV      = 1.0f/(hSides - 1);

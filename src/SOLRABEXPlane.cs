@@ -15,9 +15,7 @@ namespace SOLRABEX.Core
             MeshFilter mf = GetComponent<MeshFilter>();
             Mesh mesh = mf.sharedMesh;
             if (mesh == null) { mesh = new Mesh(); }
-            // Passes null as the last argument, unlike Box, which hands the filter's mesh to the
-            // generator.
-            mesh = Primitives.Plane(width, length, widthSegment, lengthSegment, null);
+            mesh = Primitives.Plane(width, length, widthSegment, lengthSegment, mesh);
             mf.mesh = mesh;
         }
 

@@ -10,10 +10,10 @@ namespace SOLRABEX.Core
         public int Segments = 30;
 
         /// <summary>
-        /// Both fields are private and never assigned in this class, so Build always passes 0 for
-        /// them; Unity does not show them in the inspector.
+        /// Both fields are private and never assigned in this class, so Build always passes 1 (the
+        /// whole sphere) and 0 (not hollow); Unity does not show them in the inspector.
         /// </summary>
-        private float HemiSphere = 0f;
+        private float HemiSphere = 1f;
         private float InternalRadius = 0f;
         public void Build()
         {
@@ -21,7 +21,7 @@ namespace SOLRABEX.Core
             Mesh mesh = mf.sharedMesh;
             if (mesh == null) { mesh = new Mesh(); }
 
-            mesh = Primitives.Sphere(Radius, Segments, HemiSphere, InternalRadius, null);
+            mesh = Primitives.Sphere(Radius, Segments, HemiSphere, InternalRadius, mesh);
             mf.mesh = mesh;
         }
     }
