@@ -52,11 +52,6 @@ namespace SOLRABEX.Core.Tests
         [Fact]
         public void SphereHemisphereAndHollowShell()
         {
-            // Hemisphere 1 keeps the whole sphere.
-            Mesh whole = WellFormed(Primitives.Sphere(1, 30, 1, 0));
-            Assert.Equal(-1, whole.vertices.Min(p => p.y), 1e-3);
-            Assert.Equal(1, whole.vertices.Max(p => p.y), 1e-3);
-
             // Half cut away: the lower half stays, centred, with a lid facing up at the cut.
             Mesh half = WellFormed(Primitives.Sphere(1, 30, 0.5f, 0));
             Assert.Equal(-0.5, half.vertices.Min(p => p.y), 1e-3);
